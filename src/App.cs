@@ -661,8 +661,7 @@ namespace HFT_Config_tool
                 if (ns_cfg_read.rf_freq != ns_cfg_write.rf_freq) {diff = true;}
                 else {diff = false;}
                 if (diff) {
-                    // The NS section does not set need_sync, so a change made here alone is not
-                    // followed by a SYNC command.
+                    need_sync = true;
                     str_cmd = String.Format("AT+CFG=NS,{0}\r\n",(((double)ns_cfg_write.rf_freq)/1000000.0));
                     if(!ser.write(str_cmd)){
                         return App.dev_result_e.DEV_RESULT_CMD_SEND_FAIL;
@@ -1448,13 +1447,13 @@ namespace HFT_Config_tool
                                 lw_cfg_read.chl[Tbl_Start_inx].dr_max = Int32.Parse(ack[6]);
                                 if (lw_cfg_read.chl[Tbl_Start_inx].dr_min < 0 || lw_cfg_read.chl[Tbl_Start_inx].dr_min > 15)
                                 {
-                                    // A channel data rate outside 0 to 15 marks the receive-window
-                                    // data rate as -1; the channel's own value is kept as read.
-                                    lw_cfg_read.rxwin2.dr = -1;
+                                    // A channel data rate outside 0 to 15 is stored as -1, as the
+                                    // receive window does for its own.
+                                    lw_cfg_read.chl[Tbl_Start_inx].dr_min = -1;
                                 }
                                 if (lw_cfg_read.chl[Tbl_Start_inx].dr_max < 0 || lw_cfg_read.chl[Tbl_Start_inx].dr_max > 15)
                                 {
-                                    lw_cfg_read.rxwin2.dr = -1;
+                                    lw_cfg_read.chl[Tbl_Start_inx].dr_max = -1;
                                 }
                             }
                             catch {

@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using System.Threading;
 using System.Windows.Forms;
 
 
@@ -20,10 +21,33 @@ namespace HFT_Config_tool
             comm = new SerialPort();
             comm.DataReceived += comm_DataReceived;
             comm.NewLine = "\r\n";
-            // Bytes with parity errors are replaced by '?'.
-            comm.ParityReplace = 0x3f; // '?'
+            // Mono does not implement ParityReplace and never raises DataReceived, so there one
+            // background thread for this object's whole life polls the port instead.
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                // Bytes with parity errors are replaced by '?'.
+                comm.ParityReplace = 0x3f; // '?'
+            }
+            else
+            {
+                Thread poll = new Thread(mono_poll);
+                poll.IsBackground = true;
+                poll.Start();
+            }
 
             datahandle_cb = cb;
+        }
+
+        void mono_poll()
+        {
+            for (;;)
+            {
+                if (comm.IsOpen)
+                {
+                    comm_DataReceived(comm, null);
+                }
+                Thread.Sleep(5);
+            }
         }
 
         /// <summary>
