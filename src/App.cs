@@ -532,9 +532,9 @@ namespace HFT_Config_tool
                         if (log_line.Contains("KEY"))
                         {
                             // Any line containing "KEY" is cut right after that word and the rest
-                            // replaced by ",***", so key values read back from the device never
-                            // reach the log file.
-                            log_line = log_line.Substring(0, log_line.IndexOf("KEY") + 3) + ",***";
+                            // replaced by ",***" and the line end, so key values read back from the
+                            // device never reach the log file.
+                            log_line = log_line.Substring(0, log_line.IndexOf("KEY") + 3) + ",***\r\n";
                         }
                         LogWritter("log.txt", DateTime.Now.ToString() + " <- " + log_line);
                         ack_paras = at.split_ack_line(str_ack);

@@ -205,7 +205,7 @@ namespace HFT_Config_tool
             string log = DeviceFixture.log();
             Assert.Contains(" -> AT+DEV\r\n", log);
             Assert.Contains(" <- +DEV: ", log);
-            Assert.Contains(" <- +CFG: LW, APPKEY,***", log);
+            Assert.Contains(" <- +CFG: LW, APPKEY,***\r\n", log);
             Assert.DoesNotContain(App.lw_cfg_read.appkey, log);
         }
     }
