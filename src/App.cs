@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.IO.Ports;
@@ -642,7 +643,7 @@ namespace HFT_Config_tool
                     // Frequencies are held in Hz and sent in MHz: 868100000 becomes 868.1. The sf
                     // and bw values index the text tables and must be in range or String.Format's
                     // argument throws.
-                    str_cmd = String.Format("AT+CFG=HW,{0},{1},{2},{3}\r\n",(((double)hw_cfg_write.rf_freq)/1000000.0), 
+                    str_cmd = String.Format(CultureInfo.InvariantCulture, "AT+CFG=HW,{0},{1},{2},{3}\r\n",(((double)hw_cfg_write.rf_freq)/1000000.0), 
                                             hw_cfg_write.rf_pwr, lr_sf_tab[hw_cfg_write.sf], lr_bw_tab[hw_cfg_write.bw]);
                     if(!ser.write(str_cmd)){
                         return App.dev_result_e.DEV_RESULT_CMD_SEND_FAIL;
@@ -662,7 +663,7 @@ namespace HFT_Config_tool
                 else {diff = false;}
                 if (diff) {
                     need_sync = true;
-                    str_cmd = String.Format("AT+CFG=NS,{0}\r\n",(((double)ns_cfg_write.rf_freq)/1000000.0));
+                    str_cmd = String.Format(CultureInfo.InvariantCulture, "AT+CFG=NS,{0}\r\n",(((double)ns_cfg_write.rf_freq)/1000000.0));
                     if(!ser.write(str_cmd)){
                         return App.dev_result_e.DEV_RESULT_CMD_SEND_FAIL;
                     }
@@ -687,7 +688,7 @@ namespace HFT_Config_tool
                 else {diff = false;}
                 if (diff) {
                     need_sync = true;
-                    str_cmd = String.Format("AT+CFG=P2P,{0},{1},{2},{3},{4},{5},{6}\r\n",(((double)p2p_cfg_write.rf_freq)/1000000.0),
+                    str_cmd = String.Format(CultureInfo.InvariantCulture, "AT+CFG=P2P,{0},{1},{2},{3},{4},{5},{6}\r\n",(((double)p2p_cfg_write.rf_freq)/1000000.0),
                         p2p_cfg_write.rf_pwr, p2p_cfg_write.ag, p2p_cfg_write.kit_id, 
                         lr_sf_tab[p2p_cfg_write.sf], lr_bw_tab[p2p_cfg_write.bw], 
                         lr_role_tab[p2p_cfg_write.role]);
@@ -889,7 +890,7 @@ namespace HFT_Config_tool
                 else {diff = false;}
                 if (diff) {
                     need_sync = true;
-                    str_cmd = String.Format("AT+CFG=LW,RXWIN2,{0},{1}\r\n",
+                    str_cmd = String.Format(CultureInfo.InvariantCulture, "AT+CFG=LW,RXWIN2,{0},{1}\r\n",
                                                 (((double)lw_cfg_write.rxwin2.freq)/1000000.0),
                                                 lw_cfg_write.rxwin2.dr);
                     if(!ser.write(str_cmd)){
@@ -980,7 +981,7 @@ namespace HFT_Config_tool
                     }
                     for (loop = 0; loop < lw_cfg_write.chl.Length; loop ++)
                     {
-                        str_cmd = String.Format("AT+CFG=LW,CH,{0},{1},{2},{3}\r\n", loop, (((double)lw_cfg_write.chl[loop].freq)/1000000.0), lw_cfg_write.chl[loop].dr_min, lw_cfg_write.chl[loop].dr_max);
+                        str_cmd = String.Format(CultureInfo.InvariantCulture, "AT+CFG=LW,CH,{0},{1},{2},{3}\r\n", loop, (((double)lw_cfg_write.chl[loop].freq)/1000000.0), lw_cfg_write.chl[loop].dr_min, lw_cfg_write.chl[loop].dr_max);
                         if (!ser.write(str_cmd)) {
                             return App.dev_result_e.DEV_RESULT_CMD_SEND_FAIL;
                         }
@@ -1051,7 +1052,7 @@ namespace HFT_Config_tool
 						// MHz text is scaled back to Hz and truncated to an integer, so a reply
 						// that does not round-trip exactly can differ by 1 Hz from the value
 						// written.
-						hw_cfg_read.rf_freq = (Int32)(double.Parse(ack[2]) * 1000000.0);
+						hw_cfg_read.rf_freq = (Int32)(double.Parse(ack[2], CultureInfo.InvariantCulture) * 1000000.0);
                         hw_cfg_read.rf_pwr = Int32.Parse(ack[3]);
                         hw_cfg_read.sf = -1;
                         for (loop = 0; loop < lr_sf_tab.Length; loop++)
@@ -1105,7 +1106,7 @@ namespace HFT_Config_tool
                 res = App.wait_ack(3, ack_key, out ack, 500);
                 if (res == App.dev_result_e.DEV_RESULT_OK) {
                     try {
-                        ns_cfg_read.rf_freq = (Int32)(double.Parse(ack[2]) * 1000000.0);
+                        ns_cfg_read.rf_freq = (Int32)(double.Parse(ack[2], CultureInfo.InvariantCulture) * 1000000.0);
                     }
                     catch {
                         return App.dev_result_e.DEV_RESULT_ACK_FAIL;
@@ -1128,7 +1129,7 @@ namespace HFT_Config_tool
                 res = App.wait_ack(9, ack_key, out ack, 500);
                 if (res == App.dev_result_e.DEV_RESULT_OK) {
 					try {
-                        p2p_cfg_read.rf_freq = (Int32)(double.Parse(ack[2]) * 1000000.0);
+                        p2p_cfg_read.rf_freq = (Int32)(double.Parse(ack[2], CultureInfo.InvariantCulture) * 1000000.0);
                         p2p_cfg_read.rf_pwr = Int32.Parse(ack[3]);
                         p2p_cfg_read.ag = Int32.Parse(ack[4]);
                         p2p_cfg_read.kit_id = Int32.Parse(ack[5]);
@@ -1401,7 +1402,7 @@ namespace HFT_Config_tool
                 res = App.wait_ack(5, ack_key, out ack, 500);
                 if (res == App.dev_result_e.DEV_RESULT_OK) {
                     try {
-                        lw_cfg_read.rxwin2.freq = (int)(double.Parse(ack[3]) * 1000000.0);
+                        lw_cfg_read.rxwin2.freq = (int)(double.Parse(ack[3], CultureInfo.InvariantCulture) * 1000000.0);
                         lw_cfg_read.rxwin2.dr = Int32.Parse(ack[4]);
 
                         // An out-of-range receive-window data rate is stored as -1 rather than
@@ -1442,7 +1443,7 @@ namespace HFT_Config_tool
                         res = App.wait_ack(7, ack_key, out ack, 500);
                         if (res == App.dev_result_e.DEV_RESULT_OK) {
                             try {
-                                lw_cfg_read.chl[Tbl_Start_inx].freq = (UInt32)(double.Parse(ack[4]) * 1000000.0);
+                                lw_cfg_read.chl[Tbl_Start_inx].freq = (UInt32)(double.Parse(ack[4], CultureInfo.InvariantCulture) * 1000000.0);
                                 lw_cfg_read.chl[Tbl_Start_inx].dr_min = Int32.Parse(ack[5]);
                                 lw_cfg_read.chl[Tbl_Start_inx].dr_max = Int32.Parse(ack[6]);
                                 if (lw_cfg_read.chl[Tbl_Start_inx].dr_min < 0 || lw_cfg_read.chl[Tbl_Start_inx].dr_min > 15)

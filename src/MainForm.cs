@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -108,12 +109,12 @@ namespace HFT_Config_tool
 
         private static string mhz(int hz)
         {
-            return (hz / 1000000.0).ToString();
+            return (hz / 1000000.0).ToString(CultureInfo.InvariantCulture);
         }
 
         private static int hz(string mhz)
         {
-            return (int)Math.Round(double.Parse(mhz) * 1000000.0);
+            return (int)Math.Round(double.Parse(mhz, CultureInfo.InvariantCulture) * 1000000.0);
         }
 
         private void show_config()

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 
@@ -122,9 +123,8 @@ namespace HFT_Config_tool
             }
             set
             {
-                // Copies the old colour before the base is changed, so the label keeps the
-                // previous background, not the new one.
-                this.lblwaterText.BackColor = base.BackColor;
+                // The hint label takes the new background too, so it matches the box.
+                this.lblwaterText.BackColor = value;
                 base.BackColor = value;
             }
         }
@@ -171,9 +171,9 @@ namespace HFT_Config_tool
                 case text_type_e.TEXTBOX_TYPE_NUMBER:
                     try
                     {
-                        // Parses with the current culture, so the decimal separator depends on the
-                        // machine settings.
-                        buf_d = double.Parse(base.Text);
+                        // Parses with the invariant culture, so '.' is the decimal separator that
+                        // the key filter lets through, whatever the machine settings.
+                        buf_d = double.Parse(base.Text, CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -203,8 +203,7 @@ namespace HFT_Config_tool
                     }
                     foreach (char item in base.Text)
                     {
-                        // Casting to byte keeps only the low 8 bits of the char.
-                        byte ch = (byte)item;
+                        char ch = item;
                         if (ch < '0' || ch > '9')
                         {
                             if (ch < 'a' || ch > 'f')
@@ -247,7 +246,7 @@ namespace HFT_Config_tool
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            byte ch;
+            char ch;
 
             switch (_text_type)
             {
@@ -267,8 +266,7 @@ namespace HFT_Config_tool
                     }
                     break;
                 case text_type_e.TEXTBOX_TYPE_NUMBER_HEX:
-                    // Non-ASCII chars are cut to a byte and can land in the accepted range.
-                    ch = (byte)e.KeyChar;
+                    ch = e.KeyChar;
                     if (ch < '0' || ch > '9')
                     {
                         if (ch < 'a' || ch > 'f')
@@ -284,7 +282,7 @@ namespace HFT_Config_tool
                     }
                     break;
                 case text_type_e.TEXTBOX_TYPE_NUMBER_RANGE:
-                    ch = (byte)e.KeyChar;
+                    ch = e.KeyChar;
                     if (ch < '0' || ch > '9')
                     {
                         // Allows lists like "1~5,8" plus Backspace.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using Xunit;
@@ -8,8 +9,9 @@ using Xunit;
 namespace HFT_Config_tool
 {
     /// <summary>
-    /// Starts App once, with a new log, against the device stand-in (stubs/with-device) and keeps
-    /// every message it sends to the window, so that each test can wait for the ones it needs.
+    /// Starts App once, with a new log and a comma locale, against the device stand-in
+    /// (stubs/with-device) and keeps every message it sends to the window, so that each test can
+    /// wait for the ones it needs.
     /// </summary>
     public class DeviceFixture
     {
@@ -18,6 +20,8 @@ namespace HFT_Config_tool
         public DeviceFixture()
         {
             File.Delete("log.txt");
+            // A machine whose decimal separator is a comma: the device's numbers keep their '.'.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.GetCultureInfo("de-DE");
             App.app_task_start();
         }
 
