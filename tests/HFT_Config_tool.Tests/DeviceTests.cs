@@ -110,7 +110,7 @@ namespace HFT_Config_tool
         }
 
         [Fact]
-        public void J1_connects_and_reads_the_device()
+        public void connects_and_reads_the_device()
         {
             int from = 0;
             App.dev_gui_msg_t msg = fx.wait(App.dev_gui_msg_e.DEV_GUI_MSG_DEV_CONNECT, ref from);
@@ -124,7 +124,7 @@ namespace HFT_Config_tool
         }
 
         [Fact]
-        public void J4_writes_changed_sections_and_reads_them_back()
+        public void writes_changed_sections_and_reads_them_back()
         {
             fx.ready();
             fx.copy_read_to_write();
@@ -186,7 +186,7 @@ namespace HFT_Config_tool
         }
 
         [Fact]
-        public void J2_heartbeat_finds_a_lost_device_again()
+        public void heartbeat_finds_a_lost_device_again()
         {
             int from = fx.ready();
             signal("STOP");
@@ -203,7 +203,7 @@ namespace HFT_Config_tool
         }
 
         [Fact]
-        public void J6_log_holds_commands_and_masks_keys()
+        public void log_holds_commands_and_masks_keys()
         {
             fx.ready();
             string log = DeviceFixture.log();
