@@ -340,7 +340,6 @@ namespace HFT_Config_tool
 
             // jp920:
             {
-                int      loop = 0;
                 lw_chl_t[] jp920_chl = new lw_chl_t[16];
                 lw_rxwin2_t jp920_rxwin2 = new lw_rxwin2_t(923200000, 2);
                 byte[]     jp920_chl_sw_tab = new byte[12];
@@ -352,8 +351,8 @@ namespace HFT_Config_tool
                 // enables exactly those two.
                 for(int i = 0; i < 2; i++){
                     jp920_chl[i].freq     = (UInt32)(923200000 + i* 200000);
-                    jp920_chl[i].dr_min     = (Int32)2;
-                    jp920_chl[i].dr_max     = (Int32)5;
+                    jp920_chl[i].dr_min     = 2;
+                    jp920_chl[i].dr_max     = 5;
                 }
                 jp920_chl_sw_tab[0] = 0x03;
 
