@@ -600,7 +600,7 @@ namespace HFT_Config_tool
         /// Spaces are removed first, so "0A 1B" and "0A1B" both give two bytes. The bytes are taken
         /// from pairs in string order, the inverse of ByteToHexStr.
         /// </summary>
-        private static byte[] strToToHexByte(string hexString)
+        private static byte[] strToHexByte(string hexString)
         {
             hexString = hexString.Replace(" ", "");
             // An odd-length string gets a trailing space, so the last pair is one hex digit plus a
@@ -1478,7 +1478,7 @@ namespace HFT_Config_tool
                         res = App.wait_ack(5, ack_key, out ack, 500);
                         if (res == App.dev_result_e.DEV_RESULT_OK) {
                             try {
-                                byte[] tmp = App.strToToHexByte(ack[4]);
+                                byte[] tmp = App.strToHexByte(ack[4]);
                                 // The bitmap reply must decode to exactly 12 bytes, matching the
                                 // size write_config requires.
                                 if(tmp != null && tmp.Length == 12)
