@@ -201,9 +201,8 @@ namespace HFT_Config_tool
                     {
                         return false;
                     }
-                    foreach (char item in base.Text)
+                    foreach (char ch in base.Text)
                     {
-                        char ch = item;
                         if (ch < '0' || ch > '9')
                         {
                             if (ch < 'a' || ch > 'f')
